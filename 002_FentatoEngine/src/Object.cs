@@ -1,0 +1,15 @@
+using Microsoft.Xna.Framework;
+
+namespace Fentato.Engine
+{
+    public abstract partial class Object
+    {
+        /// <summary>
+        /// Position used for drawing, read from renderPosition.
+        /// </summary>
+        public Vector3 RenderPosition
+        {
+            get { return renderPosition; }
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Fentato.Engine
+{
+	/// <summary>
+	/// Seedless constructor.
+	/// </summary>
+	public class PseudoRandom
+	{
+		public PseudoRandom()
+		{
+		}
+	}
+}

@@ -1,0 +1,22 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.GamerServices;
+
+using SynapseGaming.LightingSystem.Core;
+
+using Jitter;
+using Jitter.Collision.Shapes;
+using Jitter.Dynamics;
+using Jitter.Dynamics.Constraints;
+using Jitter.LinearMath;
+
+namespace Fentato.Engine
+{
+	public partial class ResourcePool<T>
+	{
+		public ResourcePool()
+		{
+			stack = new AvatarAnimation();
+		}
+	}
+}

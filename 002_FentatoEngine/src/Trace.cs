@@ -1,0 +1,11 @@
+using System.Diagnostics;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework.Input;
+
+namespace Fentato.Engine
+{
+	public class Trace
+	{
+	}
+}
