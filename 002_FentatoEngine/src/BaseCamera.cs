@@ -15,6 +15,11 @@ namespace Fentato.Engine
     	protected float aspectRatio;
     	protected float nearPlaneDistance;
     	protected float farPlaneDistance;
+
+        protected Vector3 position;
+        protected Vector3 velocity;
+        protected Vector3 target;
+        protected Vector3 up;
     	
         public Vector3 Position
         {
@@ -75,5 +80,9 @@ namespace Fentato.Engine
 		protected bool collided = false;
        
         protected float collisionScale = 1.0f;
+
+        public virtual void UnloadContent()
+        {
+        }
     }
 }

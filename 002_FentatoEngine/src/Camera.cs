@@ -42,6 +42,8 @@ namespace Fentato.Engine
         {
             get { return lookAt; }
         }
+        protected Vector3 eye;
+        protected Vector3 lookAt;
         float height;
         float width;       
     }

@@ -71,6 +71,37 @@ namespace Fentato.Engine
 			SetupSplitScreen( arrangement, cameras, true );
 		}
 
+		/// <summary>
+		/// Puts the cameras, in order, into the slots the arrangement uses; clearUnused empties the
+		/// other slots.
+		/// </summary>
+		public void SetupSplitScreen( CameraArrangement arrangement, BaseCamera[] cameras, bool clearUnused )
+		{
+			CameraIndices[] slots = arrangementSlots[(int)arrangement];
+			if (clearUnused)
+			{
+				for (int i = 0; i < currentCameras.Length; ++i)
+					currentCameras[i] = null;
+			}
+			for (int i = 0; i < slots.Length; ++i)
+				currentCameras[(int)slots[i]] = cameras[i];
+		}
+
+		/// <summary>
+		/// The slots each arrangement uses, indexed by CameraArrangement.
+		/// </summary>
+		static readonly CameraIndices[][] arrangementSlots = new CameraIndices[][]
+		{
+			new CameraIndices[] { CameraIndices.Full },
+			new CameraIndices[] { CameraIndices.Top, CameraIndices.Bottom },
+			new CameraIndices[] { CameraIndices.Left, CameraIndices.Right },
+			new CameraIndices[] { CameraIndices.TopLeft, CameraIndices.TopRight, CameraIndices.BottomLeft, CameraIndices.BottomRight },
+			new CameraIndices[] { CameraIndices.Top, CameraIndices.BottomLeft, CameraIndices.BottomRight },
+			new CameraIndices[] { CameraIndices.TopLeft, CameraIndices.TopRight, CameraIndices.Bottom },
+			new CameraIndices[] { CameraIndices.Left, CameraIndices.TopRight, CameraIndices.BottomRight },
+			new CameraIndices[] { CameraIndices.TopLeft, CameraIndices.BottomLeft, CameraIndices.Right }
+		};
+
 		private CameraManager()
 		{
 		}

@@ -42,6 +42,8 @@ namespace Fentato.Engine
 			get { return collision; }
 		}
 
+		CollisionSystem collision;
+
 		bool doCollisionUpdate;
 		public bool DoCollisionUpdate
 		{

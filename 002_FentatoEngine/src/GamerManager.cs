@@ -71,5 +71,14 @@ namespace Fentato.Engine
 				return IsPlayerSignedInToLive_Internal(playerNumber);
 			}
 		}
+
+		/// <summary>
+		/// False when nobody is signed in on the player's pad.
+		/// </summary>
+		bool IsPlayerSignedInToLive_Internal(int playerNumber)
+		{
+			SignedInGamer gamer = SignedInGamer.Get((PlayerIndex)playerNumber);
+			return gamer != null && gamer.IsSignedInToLive;
+		}
 	}
 }

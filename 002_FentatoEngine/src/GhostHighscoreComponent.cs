@@ -6,11 +6,40 @@ using Microsoft.Xna.Framework.Net;
 
 namespace Fentato.Engine
 {
+	public delegate void AddGhostCallback(Highscore score, Ghost ghost);
+
 	public partial class GhostHighscoreComponent : HighscoreComponent
 	{
+		const int MAX_COMPRESSED_GHOST_SIZE = 16384;
+
+		bool hasReadGhosts_;
+		int ghostSaves_;
+		/// <summary>
+		/// Each ghost is kept under the table score it was recorded for.
+		/// </summary>
+		internal Dictionary<Highscore, Ghost> globalGhosts_ = new Dictionary<Highscore, Ghost>();
+		internal Dictionary<Highscore, Ghost> localGhosts_ = new Dictionary<Highscore, Ghost>();
+
+		SendGhost currentlySendingGhost;
+		NetworkGamer currentlySendingGhostTo;
+		internal List<NetworkGamer> ghostRequestSend_ = new List<NetworkGamer>();
+		internal List<NetworkGamer> ghostSend_ = new List<NetworkGamer>();
+		internal List<NetworkGamer> ghostReceiveBuffer_ = new List<NetworkGamer>();
+		internal List<NetworkGamer> waitingForGhostRequests_ = new List<NetworkGamer>();
+		internal List<NetworkGamer> sentFinishedTo_ = new List<NetworkGamer>();
+		internal List<NetworkGamer> finishedGhostRequests_ = new List<NetworkGamer>();
+
+		public GhostHighscoreComponent(Game game)
+			: base(game)
+		{
+		}
+
 		// Member Types
 		partial class GhostRequest
 		{
+			public string GamerTag;
+			public long Score;
+
 			public GhostRequest(string gamerTag, long score)
 			{
 				GamerTag = gamerTag;
@@ -20,6 +49,12 @@ namespace Fentato.Engine
 
 		partial class SendGhost
 		{
+			public string Event;
+			public string GamerTag;
+			public long Score;
+			public byte[] CompressedGhost;
+			public int BufferIndex;
+
 			public SendGhost(string eventName,
 				string gamerTag, long score, byte[] compressedGhost)
 			{
@@ -33,6 +68,14 @@ namespace Fentato.Engine
 
 		partial class ReceiveGhostBuffer
 		{
+			public string Event;
+			public string GamerTag;
+			public long Score;
+			public byte[] CompressedGhost;
+			int bufferLength;
+			int bufferIndex;
+			bool corrupted;
+
 			public int BufferLength
 			{
 				get { return bufferLength; }
@@ -85,6 +128,76 @@ namespace Fentato.Engine
 		{
 			SetEventList(eventList, medalScores, defaultScores);
 			AddDefaultGhosts(defaultScores, defaultGhosts);
+		}
+
+		/// <summary>
+		/// Each default ghost is kept with the default score of the same Score.
+		/// </summary>
+		void AddDefaultGhosts(List<Highscore> defaultScores, List<Ghost> defaultGhosts)
+		{
+			foreach (Ghost ghost in defaultGhosts)
+			{
+				Highscore score = defaultScores.Find(h => h.Score == ghost.Score);
+				if (score != null && score.IsGlobal)
+					globalGhosts_[score] = ghost;
+				if (score != null && score.IsLocal)
+					localGhosts_[score] = ghost;
+			}
+		}
+
+		/// <summary>
+		/// A ghost read back is kept with the table score of the same event, gamer and score.
+		/// </summary>
+		void AddGhost(Highscore score, Ghost ghost)
+		{
+			List<Highscore> table = score.IsLocal ? aggregateLocalHighscores_ : aggregateGlobalHighscores_;
+			Highscore match = table.Find(h => h.EventName == score.EventName && h.Gamer == score.Gamer && h.Score == score.Score);
+			if (match != null)
+				(score.IsLocal ? localGhosts_ : globalGhosts_)[match] = ghost;
+		}
+
+		/// <summary>
+		/// The ghosts follow the scores: read once the tables are read, written after each save of
+		/// the tables.
+		/// </summary>
+		void UpdateStorageState()
+		{
+			if (!HasReadFile)
+				return;
+			if (!hasReadGhosts_)
+				hasReadGhosts_ = StorageManager.Instance.LoadGhosts(AddGhost);
+			else if (ghostSaves_ != scoreSaves_ && StorageManager.Instance.SaveGhosts(globalGhosts_, localGhosts_))
+				ghostSaves_ = scoreSaves_;
+		}
+
+		void RemoveGamerFromGhostRequestSend(NetworkGamer toRemove)
+		{
+			ghostRequestSend_.RemoveAll(toRemove.Equals);
+		}
+
+		void RemoveGamerFromGhostSend(NetworkGamer toRemove)
+		{
+			ghostSend_.RemoveAll(toRemove.Equals);
+		}
+
+		void RemoveGamerFromGhostReceiveBuffer(NetworkGamer toRemove)
+		{
+			ghostReceiveBuffer_.RemoveAll(toRemove.Equals);
+		}
+
+		void RemoveGamerFromWaitingForGhostRequests(NetworkGamer toRemove)
+		{
+			waitingForGhostRequests_.RemoveAll(toRemove.Equals);
+		}
+
+		void RemoveGamerFromSentFinishedTo(NetworkGamer toRemove)
+		{
+			sentFinishedTo_.RemoveAll(toRemove.Equals);
+		}
+
+		void RemoveGamerFromFinishedGhostRequests(NetworkGamer toRemove)
+		{
+			finishedGhostRequests_.RemoveAll(toRemove.Equals);
 		}
 
 		/// <summary>

@@ -24,5 +24,13 @@ namespace Fentato.Engine
 		{
 			return Gamer.GetHashCode() + (int)Score;
 		}
+
+		/// <summary>
+		/// The higher score comes first, so sorting puts the best score at the top.
+		/// </summary>
+		public int CompareTo(Highscore other)
+		{
+			return other.Score.CompareTo(Score);
+		}
 	}
 }

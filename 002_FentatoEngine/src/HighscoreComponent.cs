@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.GamerServices;
@@ -7,9 +8,156 @@ using Microsoft.Xna.Framework.Net;
 
 namespace Fentato.Engine
 {
+	public delegate void AddScoreCallback(Highscore score);
+	public delegate void AsynchLoadCallback(bool success);
+	public delegate void AsynchSaveCallback(bool success);
+
 	public partial class HighscoreComponent : GameComponent
 	{
 		static HighscoreComponent instance;
+
+		float timeBetweenSaves = 60.0f;
+		float timeSinceSave_;
+		bool saveSoon_;
+		protected bool allowGarbageCreation = true;
+		bool hasReadFile_;
+		bool inDeadSession;
+		/// <summary>
+		/// Counts the saves that finished, so the ghosts can follow each one.
+		/// </summary>
+		protected int scoreSaves_;
+		string[] eventList_;
+		Dictionary<string, List<int>> medalScores_;
+		internal List<Highscore> aggregateGlobalHighscores_ = new List<Highscore>();
+		internal List<Highscore> aggregateLocalHighscores_ = new List<Highscore>();
+		internal List<NetworkGamer> scoreSend_ = new List<NetworkGamer>();
+		internal List<NetworkGamer> hashSend_ = new List<NetworkGamer>();
+
+		public HighscoreComponent(Game game)
+			: base(game)
+		{
+			instance = this;
+		}
+
+		/// <summary>
+		/// Sharing scores needs gamer services, so the component is added when the game has none.
+		/// </summary>
+		public override void Initialize()
+		{
+			if (!new List<IGameComponent>(Game.Components).Exists(FilterGamerServicesComponent))
+				Game.Components.Add(new GamerServicesComponent(Game));
+			base.Initialize();
+		}
+
+		public override void Update(GameTime gameTime)
+		{
+			timeSinceSave_ += (float)gameTime.ElapsedGameTime.TotalSeconds;
+			UpdateScoreStorage();
+			UpdateInDeadSession();
+			base.Update(gameTime);
+		}
+
+		/// <summary>
+		/// Keeps the events and medal scores, and puts each default score into the tables its
+		/// IsGlobal and IsLocal flags name.
+		/// </summary>
+		public void SetEventList(string[] eventList, Dictionary<string, List<int>> medalScores, List<Highscore> defaultScores)
+		{
+			eventList_ = eventList;
+			medalScores_ = medalScores;
+			defaultScores.ForEach(AddNewScore);
+		}
+
+		/// <summary>
+		/// Puts the score into the global and local tables its flags name, after the scores of its
+		/// event that are as good, and ranks that event again. A score the table already holds, for
+		/// the same event, gamer and score, is not added twice.
+		/// </summary>
+		public void AddNewScore(Highscore score)
+		{
+			if (score.IsGlobal)
+				AddToTable(aggregateGlobalHighscores_, score);
+			if (score.IsLocal)
+				AddToTable(aggregateLocalHighscores_, score);
+		}
+
+		static void AddToTable(List<Highscore> table, Highscore score)
+		{
+			if (table.Exists(h => h.EventName == score.EventName && h.Gamer == score.Gamer && h.Score == score.Score))
+				return;
+			int index = table.FindIndex(h => h.EventName == score.EventName && score.CompareTo(h) < 0);
+			table.Insert(index < 0 ? table.Count : index, score);
+			int rank = 0;
+			foreach (Highscore h in table)
+				if (h.EventName == score.EventName)
+					h.Rank = ++rank;
+		}
+
+		void FinishedLoadScores(bool success)
+		{
+			hasReadFile_ = true;
+		}
+
+		/// <summary>
+		/// A failed save stays pending.
+		/// </summary>
+		void FinishedSaveScores(bool success)
+		{
+			if (success)
+				++scoreSaves_;
+			else
+				saveSoon_ = true;
+		}
+
+		/// <summary>
+		/// Once the storage device is ready the tables are loaded once; a save asked for with
+		/// SaveSoon runs once TimeBetweenSaves has passed since the last one. Returns whether a load
+		/// or save ran.
+		/// </summary>
+		protected virtual bool UpdateScoreStorage()
+		{
+			if (StorageManager.Instance == null || !StorageManager.Instance.HasValidStorageDevice)
+				return false;
+			if (!hasReadFile_)
+				return Load();
+			if (saveSoon_ && timeSinceSave_ >= timeBetweenSaves)
+			{
+				saveSoon_ = false;
+				timeSinceSave_ = 0.0f;
+				return Save();
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// Drops a pending save and ends the session work.
+		/// </summary>
+		public void StopImmediately()
+		{
+			saveSoon_ = false;
+			inDeadSession = false;
+		}
+
+		/// <summary>
+		/// The score-sharing session is Xbox system link, which is not rebuilt: cleaning up clears
+		/// the send queues and ends the dead session.
+		/// </summary>
+		void CleanupSession()
+		{
+			scoreSend_.Clear();
+			hashSend_.Clear();
+			inDeadSession = false;
+		}
+
+		void RemoveGamerFromScoreSend(NetworkGamer toRemove)
+		{
+			scoreSend_.RemoveAll(toRemove.Equals);
+		}
+
+		void RemoveGamerFromHashSend(NetworkGamer toRemove)
+		{
+			hashSend_.RemoveAll(toRemove.Equals);
+		}
 		/// <summary>
 		/// Predicate for locating the GamerServicesComponent among the game's components; it
 		/// matches by type alone, so any subclass also matches.

@@ -7,6 +7,7 @@ namespace Fentato.Engine
 {
     public partial class InstanceBoxSourceData : IInstanceSourceData
     {
+        private VertexPositionNormalTextureBump[] _Vertices;
         private short[] _Indices;
         /// <summary>
         /// Shared by all box instances.

@@ -49,5 +49,12 @@ namespace Fentato.Engine
 		{ get { return VertexRange;} }
 
 		#endregion
+
+		/// <summary>
+		/// Holds no unmanaged resources of its own.
+		/// </summary>
+		public void Dispose()
+		{
+		}
 	}
 }

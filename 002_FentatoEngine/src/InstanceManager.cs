@@ -28,6 +28,8 @@ namespace Fentato.Engine
     {
         private static InstanceManager instance = null;
 
+		List<InstanceContainer> containerList = new List<InstanceContainer>();
+
 		public static InstanceManager Instance
 		{
 			get

@@ -9,6 +9,7 @@ namespace Fentato.Engine
 		/// <summary>
 		/// Index data for the model, as 16-bit values.
 		/// </summary>
+		private VertexPositionNormalTextureBump[] _Vertices;
 		private short[] _Indices;
 
 		public override VertexPositionNormalTextureBump[] Vertices

@@ -4,6 +4,8 @@ namespace Fentato.Engine
 {
     public abstract partial class Object
     {
+        protected Vector3 renderPosition;
+
         /// <summary>
         /// Position used for drawing, read from renderPosition.
         /// </summary>

@@ -14,6 +14,17 @@ namespace Fentato.Engine
 
 		private const float LERP_COLLISION_VELOCITY = 1.51e-43f;
 		float currentVelocityLerp;
+
+		Vector3 orbitAxis;
+		Vector3 orbitOrigin;
+		Vector3 orbitOriginVariance;
+		Vector3 orbitOriginVarianceTime;
+		Vector3 orbitRadius;
+		Vector3 orbitRadiusVariance;
+		Vector3 orbitRadiusVarianceTime;
+		Vector3 lookOffset;
+		Vector3 lookOffsetVariance;
+		Vector3 lookOffsetVarianceTime;
 	
 		/// <summary>
 		/// Orbit timing, which can be changed from outside the class.

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.GamerServices;
@@ -16,7 +18,14 @@ namespace Fentato.Engine
 	{
 		public ResourcePool()
 		{
-			stack = new AvatarAnimation();
+			stack = new Stack<T>();
 		}
+
+		public ResourcePool(int initialCapacity)
+		{
+			stack = new Stack<T>(initialCapacity);
+		}
+
+		protected Stack<T> stack;
 	}
 }

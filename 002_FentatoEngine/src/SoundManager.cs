@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
@@ -5,8 +8,37 @@ using Microsoft.Xna.Framework.GamerServices;
 
 namespace Fentato.Engine
 {
+	/// <summary>
+	/// Gives the current position of a playing 3D sound.
+	/// </summary>
+	public delegate Vector3 GetSoundPositionCallback();
+
+	/// <summary>
+	/// Gives the current value of an ambience's cue variable.
+	/// </summary>
+	public delegate float GetSoundVariableValueCallback();
+
 	public sealed partial class SoundManager
 	{
+		AudioEngine audioEngine;
+		WaveBank waveBank;
+		SoundBank soundBank;
+		SoundBank musicBank;
+		Cue[] musicCue;
+		AudioCategory sfxCategory;
+		AudioCategory nonPositionalCategory;
+		AudioCategory musicCategory;
+
+		/// <summary>
+		/// One slot per 3D emitter: the cue, where it plays from and what moves it.
+		/// </summary>
+		Cue[] cues;
+		AudioEmitter[] emitters;
+		GetSoundPositionCallback[] positionCallbacks;
+
+		Cue[] ambientCues;
+		GetSoundVariableValueCallback[] ambientVariableCallbacks;
+
 		/// <summary>
 		/// Compared against squared distances, so no square root is needed.
 		/// </summary>
@@ -38,6 +70,104 @@ namespace Fentato.Engine
 		public void LoadContent(string contentRootDirectory)
 		{
 			LoadContent(contentRootDirectory, "AvaGlide");
+		}
+
+		/// <summary>
+		/// Loads the XACT project: projectName.xgs, its wave bank projectName.xwb, the sound bank
+		/// projectName.xsb and the music bank projectNameMusic.xsb, all under the content root.
+		/// </summary>
+		public void LoadContent(string contentRootDirectory, string projectName)
+		{
+			audioEngine = new AudioEngine(Path.Combine(contentRootDirectory, projectName + ".xgs"));
+			waveBank = new WaveBank(audioEngine, Path.Combine(contentRootDirectory, projectName + ".xwb"));
+			soundBank = new SoundBank(audioEngine, Path.Combine(contentRootDirectory, projectName + ".xsb"));
+			musicBank = new SoundBank(audioEngine, Path.Combine(contentRootDirectory, projectName + "Music.xsb"));
+
+			sfxCategory = audioEngine.GetCategory("Sfx");
+			nonPositionalCategory = audioEngine.GetCategory("NonPositional");
+			musicCategory = audioEngine.GetCategory("Music");
+
+			max3DAudioEmitters = 8;
+			maxAmbientTracks = 4;
+			cues = new Cue[max3DAudioEmitters];
+			emitters = new AudioEmitter[max3DAudioEmitters];
+			positionCallbacks = new GetSoundPositionCallback[max3DAudioEmitters];
+			listenerIndices = new int[max3DAudioEmitters];
+			cueSpeedVariableValues = new float[max3DAudioEmitters];
+			ambientCues = new Cue[maxAmbientTracks];
+			ambientVariableCallbacks = new GetSoundVariableValueCallback[maxAmbientTracks];
+			ambientVariableNames = new string[maxAmbientTracks];
+			ambientVariableValues = new float[maxAmbientTracks];
+		}
+
+		/// <summary>
+		/// Plays the cue as a 3D sound in a free emitter slot and returns the slot, or -1 when every
+		/// slot holds a playing cue. While it plays, Update moves it to positionCallback's position.
+		/// listenerIndex is the CameraManager slot whose camera hears the cue; null means the current
+		/// camera, slot 0.
+		/// </summary>
+		public int PlayCue(string cueName, Vector3 position, Vector3 velocity, GetSoundPositionCallback positionCallback, int? listenerIndex)
+		{
+			for (int i = 0; i < max3DAudioEmitters; ++i)
+			{
+				if (cues[i] != null && cues[i].IsPlaying)
+					continue;
+
+				cues[i] = soundBank.GetCue(cueName);
+				emitters[i] = new AudioEmitter();
+				emitters[i].Position = position;
+				emitters[i].Velocity = velocity;
+				positionCallbacks[i] = positionCallback;
+				listenerIndices[i] = listenerIndex ?? 0;
+				cues[i].Apply3D(GetListener(listenerIndices[i]), emitters[i]);
+				cues[i].Play();
+				return i;
+			}
+			return -1;
+		}
+
+		/// <summary>
+		/// A listener at the position of the camera in the slot, or at the origin when the slot has
+		/// no camera.
+		/// </summary>
+		static AudioListener GetListener(int cameraIndex)
+		{
+			AudioListener listener = new AudioListener();
+			BaseCamera camera = CameraManager.Instance.CurrentCameras[cameraIndex];
+			if (camera != null)
+				listener.Position = camera.Position;
+			return listener;
+		}
+
+		/// <summary>
+		/// Call once per frame: runs the audio engine, moves each playing 3D cue to its callback's
+		/// position and feeds each ambience's variable from its callback when it has moved by more
+		/// than ChangeAmbientVariableThreshold.
+		/// </summary>
+		public void Update()
+		{
+			audioEngine.Update();
+
+			for (int i = 0; i < max3DAudioEmitters; ++i)
+			{
+				if (cues[i] != null && cues[i].IsPlaying && positionCallbacks[i] != null)
+				{
+					emitters[i].Position = positionCallbacks[i]();
+					cues[i].Apply3D(GetListener(listenerIndices[i]), emitters[i]);
+				}
+			}
+
+			for (int i = 0; i < maxAmbientTracks; ++i)
+			{
+				if (ambientCues[i] == null || ambientVariableCallbacks[i] == null || ambientVariableNames[i] == null)
+					continue;
+				float value = ambientVariableCallbacks[i]();
+				if (Math.Abs(value - ambientVariableValues[i]) > ChangeAmbientVariableThreshold)
+				{
+					ambientVariableValues[i] = value;
+					ambientCues[i].SetVariable(ambientVariableNames[i], value);
+				}
+			}
 		}
 
 		public Cue GetMusicCue(string cueName)

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 
 using EasyStorage;
 
@@ -62,6 +64,187 @@ namespace Fentato.Engine
 			instance = new StorageManager(components);
 		}
 
+		private StorageManager(GameComponentCollection components)
+		{
+			this.components = components;
+			saveDevice = new SharedSaveDevice();
+			saveDevice.DeviceSelected += OnDeviceSelected;
+			saveDevice.DeviceSelectorCanceled += delegate { deviceRejected = true; };
+			components.Add(saveDevice);
+
+			playerSaveDevices = new PlayerSaveDevice[InputManager.MaxInputs];
+			playerSettings = new PlayerSavedSettings[InputManager.MaxInputs];
+			for (int i = 0; i < playerSettings.Length; ++i)
+				playerSettings[i] = new PlayerSavedSettings();
+			loadPlayerSettingsASAP = new bool[InputManager.MaxInputs];
+			playerDeviceRejected = new bool[InputManager.MaxInputs];
+			settings = new SavedSettings();
+			mainPlayer = PlayerIndex.One;
+			storageContainer = "GameData";
+		}
+
+		public bool HasValidStorageDevice
+		{
+			get { return saveDevice.IsReady; }
+		}
+
+		/// <summary>
+		/// Chooses the shared device, which also serves the main player.
+		/// </summary>
+		public void PromptForDevice()
+		{
+			saveDevice.PromptForDevice();
+		}
+
+		/// <summary>
+		/// Once selected, the player's device asks for that player's settings.
+		/// </summary>
+		void CreatePlayerDevice(PlayerIndex player, bool addToComponents)
+		{
+			PlayerSaveDevice device = new PlayerSaveDevice(player);
+			device.DeviceSelected += delegate
+			{
+				LoadPlayerSettingsASAP(player);
+				playerDeviceRejected[(int)player] = false;
+			};
+			device.DeviceSelectorCanceled += delegate { playerDeviceRejected[(int)player] = true; };
+			if (addToComponents)
+				components.Add(device);
+			playerSaveDevices[(int)player] = device;
+		}
+
+		/// <summary>
+		/// Call once per frame: reads the settings asked for once their device is ready, keeping the
+		/// defaults where there is no file.
+		/// </summary>
+		public void Update()
+		{
+			if (loadSettingsASAP && HasValidStorageDevice)
+			{
+				loadSettingsASAP = false;
+				settings = Read<SavedSettings>(saveDevice, settingsFile) ?? settings;
+			}
+			for (int i = 0; i < loadPlayerSettingsASAP.Length; ++i)
+			{
+				if (loadPlayerSettingsASAP[i] && HasValidPlayerStorageDevice((PlayerIndex)i))
+				{
+					loadPlayerSettingsASAP[i] = false;
+					playerSettings[i] = Read<PlayerSavedSettings>(playerSaveDevices[i], playerSettingsFile) ?? playerSettings[i];
+				}
+			}
+		}
+
+		T Read<T>(SaveDevice device, string fileName) where T : class
+		{
+			T result = null;
+			device.Load(storageContainer, fileName, delegate(Stream stream) { result = (T)new XmlSerializer(typeof(T)).Deserialize(stream); });
+			return result;
+		}
+
+		/// <summary>
+		/// Reads the global and then the local table, handing each score to addScore marked with the
+		/// table it came from. Returns false when there is no ready device.
+		/// </summary>
+		public bool LoadScores(AddScoreCallback addScore, AsynchLoadCallback finished)
+		{
+			if (!HasValidStorageDevice)
+				return false;
+			bool success = true;
+			try
+			{
+				for (int table = 0; table < 2; ++table)
+				{
+					readingLocalScores = table == 1;
+					List<Highscore> scores = Read<List<Highscore>>(saveDevice, readingLocalScores ? localScoresFile : globalScoresFile);
+					if (scores == null)
+						continue;
+					foreach (Highscore score in scores)
+					{
+						score.IsLocal = readingLocalScores;
+						score.IsGlobal = !readingLocalScores;
+						addScore(score);
+					}
+				}
+			}
+			catch (IOException)
+			{
+				success = false;
+			}
+			finished(success);
+			return true;
+		}
+
+		public bool SaveScores(List<Highscore> global, List<Highscore> local, AsynchSaveCallback finished)
+		{
+			if (!HasValidStorageDevice)
+				return false;
+			bool success = true;
+			try
+			{
+				saveDevice.Save(storageContainer, globalScoresFile, delegate(Stream stream) { new XmlSerializer(typeof(List<Highscore>)).Serialize(stream, global); });
+				saveDevice.Save(storageContainer, localScoresFile, delegate(Stream stream) { new XmlSerializer(typeof(List<Highscore>)).Serialize(stream, local); });
+			}
+			catch (IOException)
+			{
+				success = false;
+			}
+			finished(success);
+			return true;
+		}
+
+		/// <summary>
+		/// Reads the global and then the local ghosts, handing each to addGhost with the score it
+		/// was recorded for, marked with the table it came from.
+		/// </summary>
+		public bool LoadGhosts(AddGhostCallback addGhost)
+		{
+			if (!HasValidStorageDevice)
+				return false;
+			for (int table = 0; table < 2; ++table)
+			{
+				readingLocalGhosts = table == 1;
+				saveDevice.Load(storageContainer, readingLocalGhosts ? localGhostsFile : globalGhostsFile, delegate(Stream stream)
+				{
+					BinaryReader reader = new BinaryReader(stream);
+					for (int count = reader.ReadInt32(); count > 0; --count)
+					{
+						Highscore score = new Highscore();
+						score.EventName = reader.ReadString();
+						score.Gamer = reader.ReadString();
+						score.Score = reader.ReadInt64();
+						score.IsLocal = readingLocalGhosts;
+						score.IsGlobal = !readingLocalGhosts;
+						addGhost(score, new Ghost(reader.ReadBytes(reader.ReadInt32()), score.Score));
+					}
+				});
+			}
+			return true;
+		}
+
+		public bool SaveGhosts(Dictionary<Highscore, Ghost> global, Dictionary<Highscore, Ghost> local)
+		{
+			if (!HasValidStorageDevice)
+				return false;
+			saveDevice.Save(storageContainer, globalGhostsFile, delegate(Stream stream) { WriteGhosts(stream, global); });
+			saveDevice.Save(storageContainer, localGhostsFile, delegate(Stream stream) { WriteGhosts(stream, local); });
+			return true;
+		}
+
+		static void WriteGhosts(Stream stream, Dictionary<Highscore, Ghost> ghosts)
+		{
+			BinaryWriter writer = new BinaryWriter(stream);
+			writer.Write(ghosts.Count);
+			foreach (KeyValuePair<Highscore, Ghost> ghost in ghosts)
+			{
+				writer.Write(ghost.Key.EventName ?? "");
+				writer.Write(ghost.Key.Gamer ?? "");
+				writer.Write(ghost.Key.Score);
+				writer.Write(ghost.Value.CompressedGhost.Length);
+				writer.Write(ghost.Value.CompressedGhost);
+			}
+			writer.Flush();
+		}
+
 		void LoadSettingsASAP()
 		{
 			loadSettingsASAP = true;
@@ -106,6 +289,10 @@ namespace Fentato.Engine
 			deviceRejected = false;
 		}
 
+		GameComponentCollection components;
+		SharedSaveDevice saveDevice;
+		PlayerSaveDevice[] playerSaveDevices;
+		PlayerIndex mainPlayer;
 		bool readingLocalScores;
 		bool readingLocalGhosts;
 		bool loadSettingsASAP;
@@ -118,12 +305,12 @@ namespace Fentato.Engine
 		bool[] playerDeviceRejected;
 		public static readonly int[] storageCore;
 		string storageContainer;
-		static readonly string settingsFile;
-		static readonly string awardsFile;
-		static readonly string playerSettingsFile;
-		static readonly string globalScoresFile;
-		static readonly string localScoresFile;
-		static readonly string globalGhostsFile;
-		static readonly string localGhostsFile;
+		static readonly string settingsFile = "Settings.xml";
+		static readonly string awardsFile = "Awards.xml";
+		static readonly string playerSettingsFile = "PlayerSettings.xml";
+		static readonly string globalScoresFile = "GlobalScores.xml";
+		static readonly string localScoresFile = "LocalScores.xml";
+		static readonly string globalGhostsFile = "GlobalGhosts.dat";
+		static readonly string localGhostsFile = "LocalGhosts.dat";
 	}
 }

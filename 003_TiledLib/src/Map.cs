@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Content;
@@ -175,4 +176,80 @@ namespace TiledLib
 		}
 	}
 
+	/// <summary>
+	/// A map read from compiled content: its size, tile size, data and object layers.
+	/// </summary>
+	public class Map
+	{
+		/// <summary>
+		/// Gets the width of the map, in tiles.
+		/// </summary>
+		public int Width { get; private set; }
+
+		/// <summary>
+		/// Gets the height of the map, in tiles.
+		/// </summary>
+		public int Height { get; private set; }
+
+		/// <summary>
+		/// Gets the width of a tile, in pixels.
+		/// </summary>
+		public int TileWidth { get; private set; }
+
+		/// <summary>
+		/// Gets the height of a tile, in pixels.
+		/// </summary>
+		public int TileHeight { get; private set; }
+
+		/// <summary>
+		/// Gets the data attached to the map.
+		/// </summary>
+		public PropertyCollection Properties { get; private set; }
+
+		/// <summary>
+		/// Gets the layers, in the order they were read.
+		/// </summary>
+		public List<Layer> Layers { get; private set; }
+
+		/// <summary>
+		/// Reads the map: width, height, tile width and tile height as Int32, its properties, then
+		/// an Int32 layer count and each object layer (name, width, height, visible, opacity,
+		/// properties, then an Int32 object count and each object's name, type, bounds as four
+		/// Int32 and properties). Properties are an Int32 count of name and value strings.
+		/// </summary>
+		internal Map( ContentReader input ) {
+			this.Width = input.ReadInt32();
+			this.Height = input.ReadInt32();
+			this.TileWidth = input.ReadInt32();
+			this.TileHeight = input.ReadInt32();
+			this.Properties = ReadProperties( input );
+			this.Layers = new List<Layer>();
+
+			for( int layerCount = input.ReadInt32(); layerCount > 0; --layerCount ) {
+				string name = input.ReadString();
+				int width = input.ReadInt32();
+				int height = input.ReadInt32();
+				bool visible = input.ReadBoolean();
+				float opacity = input.ReadSingle();
+				PropertyCollection properties = ReadProperties( input );
+
+				List<MapObject> objects = new List<MapObject>();
+				for( int objectCount = input.ReadInt32(); objectCount > 0; --objectCount ) {
+					string objectName = input.ReadString();
+					string type = input.ReadString();
+					Rectangle bounds = new Rectangle( input.ReadInt32(), input.ReadInt32(), input.ReadInt32(), input.ReadInt32() );
+					objects.Add( new MapObject( objectName, type, bounds, ReadProperties( input ) ) );
+				}
+
+				this.Layers.Add( new MapObjectLayer( name, width, height, visible, opacity, properties, objects ) );
+			}
+		}
+
+		static PropertyCollection ReadProperties( ContentReader input ) {
+			PropertyCollection properties = new PropertyCollection();
+			for( int count = input.ReadInt32(); count > 0; --count )
+				properties.Add( input.ReadString(), input.ReadString() );
+			return properties;
+		}
+	}
 }

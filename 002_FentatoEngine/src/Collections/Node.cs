@@ -5,5 +5,20 @@ namespace Fentato.Engine.Collections
     /// </summary>
     public class Node<T>
     {
+        private T value;
+
+        public Node()
+        {
+        }
+
+        public Node(T value)
+        {
+            this.value = value;
+        }
+
+        public T Value
+        {
+            get { return value; }
+        }
     }
 }
