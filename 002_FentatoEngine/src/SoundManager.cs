@@ -20,7 +20,7 @@ namespace Fentato.Engine
 
 	public sealed partial class SoundManager
 	{
-		AudioEngine audioEngine;
+		internal AudioEngine audioEngine;
 		WaveBank waveBank;
 		SoundBank soundBank;
 		SoundBank musicBank;
@@ -36,7 +36,7 @@ namespace Fentato.Engine
 		AudioEmitter[] emitters;
 		GetSoundPositionCallback[] positionCallbacks;
 
-		Cue[] ambientCues;
+		internal Cue[] ambientCues;
 		GetSoundVariableValueCallback[] ambientVariableCallbacks;
 
 		/// <summary>

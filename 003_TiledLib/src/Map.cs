@@ -102,7 +102,7 @@ namespace TiledLib
 		public virtual void DrawOrthographic( SpriteBatch spriteBatch, Rectangle destBounds, float opacity ) {
             // Alpha is the tint's alpha scaled by the layer opacity: a tint alpha of 255 at
             // opacity 0.5 draws at 0.5, and alpha 128 at 0.5 draws at about 0.25.
-            spriteBatch.Draw(this.Texture, destBounds, this.Source, new Color(Color.R, Color.G, Color.B, (Color.A / 255.0f) * opacity));
+            spriteBatch.Draw(this.Texture, destBounds, this.Source, new Color(Color, (Color.A / 255.0f) * opacity));
 		}
 	}
 
