@@ -150,8 +150,7 @@ namespace Fentato.Engine
 		/// </summary>
 		void AddGhost(Highscore score, Ghost ghost)
 		{
-			List<Highscore> table = score.IsLocal ? aggregateLocalHighscores_ : aggregateGlobalHighscores_;
-			Highscore match = table.Find(h => h.EventName == score.EventName && h.Gamer == score.Gamer && h.Score == score.Score);
+			Highscore match = FindEntry(score.IsLocal ? aggregateLocalHighscores_ : aggregateGlobalHighscores_, score);
 			if (match != null)
 				(score.IsLocal ? localGhosts_ : globalGhosts_)[match] = ghost;
 		}

@@ -81,9 +81,17 @@ namespace Fentato.Engine
 				AddToTable(aggregateLocalHighscores_, score);
 		}
 
+		/// <summary>
+		/// The table's entry for the same event, gamer and score, or null.
+		/// </summary>
+		protected static Highscore FindEntry(List<Highscore> table, Highscore score)
+		{
+			return table.Find(h => h.EventName == score.EventName && h.Gamer == score.Gamer && h.Score == score.Score);
+		}
+
 		static void AddToTable(List<Highscore> table, Highscore score)
 		{
-			if (table.Exists(h => h.EventName == score.EventName && h.Gamer == score.Gamer && h.Score == score.Score))
+			if (FindEntry(table, score) != null)
 				return;
 			int index = table.FindIndex(h => h.EventName == score.EventName && score.CompareTo(h) < 0);
 			table.Insert(index < 0 ? table.Count : index, score);
