@@ -119,6 +119,10 @@ namespace Tests
 			highscores.AddNewScore(new Highscore { Gamer = "Dee", Score = 1, EventName = "Climb", IsGlobal = true });
 			highscores.AddNewScore(Score("Cy", 5, true));
 			Assert.Equal(new[] { "1 Bob 9", "2 Ann 5", "1 Dee 1", "3 Cy 5" }, Table(highscores.aggregateGlobalHighscores_));
+			highscores.AddNewScore(Score("Fay", 6, false));
+			highscores.AddNewScore(new Highscore { Gamer = "Gus", Score = 7, EventName = "Race", IsGlobal = true, IsLocal = true });
+			Assert.Equal(new[] { "1 Bob 9", "2 Gus 7", "3 Ann 5", "1 Dee 1", "4 Cy 5" }, Table(highscores.aggregateGlobalHighscores_));
+			Assert.Equal(new[] { "1 Gus 7", "2 Fay 6" }, Table(highscores.aggregateLocalHighscores_));
 
 			NetworkGamer leaving = new NetworkGamer(), staying = new NetworkGamer();
 			List<NetworkGamer>[] queues = { highscores.scoreSend_, highscores.hashSend_, highscores.ghostRequestSend_, highscores.ghostSend_,

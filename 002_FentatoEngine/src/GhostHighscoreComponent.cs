@@ -131,7 +131,7 @@ namespace Fentato.Engine
 		}
 
 		/// <summary>
-		/// Each default ghost is kept with the default score of the same Score.
+		/// Each default ghost is kept with each table's entry for the default score of the same Score.
 		/// </summary>
 		void AddDefaultGhosts(List<Highscore> defaultScores, List<Ghost> defaultGhosts)
 		{
@@ -139,9 +139,9 @@ namespace Fentato.Engine
 			{
 				Highscore score = defaultScores.Find(h => h.Score == ghost.Score);
 				if (score != null && score.IsGlobal)
-					globalGhosts_[score] = ghost;
+					globalGhosts_[FindEntry(aggregateGlobalHighscores_, score)] = ghost;
 				if (score != null && score.IsLocal)
-					localGhosts_[score] = ghost;
+					localGhosts_[FindEntry(aggregateLocalHighscores_, score)] = ghost;
 			}
 		}
 

@@ -70,15 +70,16 @@ namespace Fentato.Engine
 
 		/// <summary>
 		/// Puts the score into the global and local tables its flags name, after the scores of its
-		/// event that are as good, and ranks that event again. A score the table already holds, for
-		/// the same event, gamer and score, is not added twice.
+		/// event that are as good, and ranks that event again. A score flagged for both tables gets a
+		/// local entry of its own, so each table keeps its own rank. A score the table already holds,
+		/// for the same event, gamer and score, is not added twice.
 		/// </summary>
 		public void AddNewScore(Highscore score)
 		{
 			if (score.IsGlobal)
 				AddToTable(aggregateGlobalHighscores_, score);
 			if (score.IsLocal)
-				AddToTable(aggregateLocalHighscores_, score);
+				AddToTable(aggregateLocalHighscores_, score.IsGlobal ? new Highscore { Gamer = score.Gamer, Score = score.Score, EventName = score.EventName, IsLocal = true } : score);
 		}
 
 		/// <summary>
