@@ -21,7 +21,7 @@ namespace Tests
 		public AwardsTests(GameFixture fixture)
 		{
 			this.fixture = fixture;
-			// Each Initialise joins the presentation handler again, so every test gets a fresh manager.
+			// Every test gets a fresh manager, with no presenter, queue or handlers from another.
 			GameFixture.SetField(typeof(AwardsManager), "instance", null);
 			manager = AwardsManager.Instance;
 		}
@@ -139,6 +139,8 @@ namespace Tests
 		[Fact]
 		public void ANewPresenterGetsTheAwardTheOldOneWasShowing()
 		{
+			// Loaded twice, as a reload of the definitions does; the award is still shown once.
+			manager.Initialise(new List<AwardDescriptor> { Descriptor("A", 1) }, null);
 			manager.Initialise(new List<AwardDescriptor> { Descriptor("A", 1) }, null);
 			AwardScreen old = NewScreen();
 			AwardScreen replacement = NewScreen();
@@ -150,6 +152,10 @@ namespace Tests
 			Assert.False(replacement.IsShowingAwardCompleted());
 			manager.Update();
 			Assert.True(replacement.IsShowingAwardCompleted());
+
+			replacement.Update(Seconds(AwardScreen.ShowSeconds + 1));
+			manager.Update();
+			Assert.False(replacement.IsShowingAwardCompleted());
 		}
 	}
 }

@@ -137,7 +137,8 @@ namespace Awardments
                 awards.Add(award.Name, new Award(award));
 
             // Completed awards always feed the presentation queue after this point, so
-            // AwardCompleted has a subscriber when it is raised.
+            // AwardCompleted has a subscriber when it is raised. A later load joins it only once.
+            AwardCompleted -= PresentAwardCompleted;
             AwardCompleted += PresentAwardCompleted;
         }
 

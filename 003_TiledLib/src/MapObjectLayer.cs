@@ -72,8 +72,9 @@ namespace TiledLib
 		/// <returns><c>true</c> if the object existed and was removed, <c>false</c> if the object did not exist.</returns>
 		/// <param name="mapObject">The object to remove.</param>
 		public bool RemoveObject( MapObject mapObject ) {
-			// Removal is by name, so whichever object holds this name is removed, even if it is
-			// not this instance.
+			// Removal is by name, once this instance is known to be in the layer.
+			if( !this.objects.Contains( mapObject ) )
+				return false;
 			return this.RemoveObject( mapObject.Name );
 		}
 
