@@ -265,7 +265,7 @@ namespace Fentato.Engine
 				return;
 			if (playerSaveDevices[(int)player] == null)
 				CreatePlayerDevice(player, true);
-			((SaveDevice)playerSaveDevices[(int)player]).PromptForDevice();
+			playerSaveDevices[(int)player].PromptForDevice();
 		}
 
 		/// <summary>
@@ -277,7 +277,7 @@ namespace Fentato.Engine
 				return HasValidStorageDevice;
 			else if (playerSaveDevices[(int)player] == null)
 				return false;
-			return ((SaveDevice)playerSaveDevices[(int)player]).IsReady;
+			return playerSaveDevices[(int)player].IsReady;
 		}
 
 		/// <summary>
